@@ -1,0 +1,6 @@
+namespace ObleLin.Models
+{
+    public class DataModel
+    {
+    }
+}

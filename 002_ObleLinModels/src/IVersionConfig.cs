@@ -1,0 +1,9 @@
+using System;
+
+namespace ObleLin.Models
+{
+    public interface IVersionConfig
+    {
+        string Version { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObleLin.Models.Response
+{
+    public abstract class BaseResultWithData<T> : SimpleResult
+    {
+        public T Data { get; set; }
+    }
+}

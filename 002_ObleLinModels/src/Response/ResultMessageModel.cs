@@ -1,0 +1,7 @@
+namespace ObleLin.Models.Response
+{
+    public class ResultMessageModel : DataModel
+    {
+        public string ResultMessage { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ObleLin.Models.Response
+{
+    public class ResultWithData<T> : BaseResultWithData<T> where T : DataModel
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace ObleLin.Models.Response
+{
+    public class ResultWithListNoLimitData<T> : BaseResultWithData<T>
+    {
+
+
+    }
+
+}
