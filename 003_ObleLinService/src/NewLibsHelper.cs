@@ -36,6 +36,16 @@ namespace ObleLin.Service
 
         #endregion
 
+        /// <summary>
+        /// 界面语言，其值按数字转为SDK_LANGUAGE_ID；0表示未知语言
+        /// </summary>
+        public enum LANGUAGE_ID
+        {
+            LANGUAGE_ID_ENGLISHI = 1,
+            LANGUAGE_ID_CHINESE = 2,
+            LANGUAGE_ID_TW = 3
+        }
+
         #region Normal Function
 
         /// <summary>
