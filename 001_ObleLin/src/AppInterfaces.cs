@@ -140,3 +140,52 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 	}
 }
+
+namespace Shell32
+{
+	using System.Runtime.InteropServices;
+
+	/// <summary>
+	/// Local copy of the Shell automation interfaces that declares only the members RecordService
+	/// uses; they are called through IDispatch with the Shell's dispatch ids. new Shell() creates
+	/// the Shell.Application object, so where there is no COM it throws.
+	/// </summary>
+	[ComImport]
+	[Guid("D8F015C0-C278-11CE-A49E-444553540000")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	[CoClass(typeof(ShellClass))]
+	public interface Shell
+	{
+		[DispId(0x60020002)]
+		Folder NameSpace([In][MarshalAs(UnmanagedType.Struct)] object vDir);
+	}
+
+	[ComImport]
+	[Guid("13709620-C279-11CE-A49E-444553540000")]
+	public class ShellClass
+	{
+	}
+
+	[ComImport]
+	[Guid("BBCBDE60-C3FF-11CE-8350-444553540000")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface Folder
+	{
+		[DispId(0x60020005)]
+		FolderItem ParseName([In][MarshalAs(UnmanagedType.BStr)] string bName);
+
+		/// <summary>
+		/// Column 21 (XP) or 27 (Vista and later) is a media file's length.
+		/// </summary>
+		[DispId(0x60020009)]
+		[return: MarshalAs(UnmanagedType.BStr)]
+		string GetDetailsOf([In][MarshalAs(UnmanagedType.Struct)] object vItem, [In] int iColumn);
+	}
+
+	[ComImport]
+	[Guid("FAC32C80-CBE4-11CE-8350-444553540000")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface FolderItem
+	{
+	}
+}

@@ -161,7 +161,7 @@ namespace ObleLin.Service
 
                 }
                 // Only a 200 response is deserialized. Other statuses are logged and give null.
-                // The catch turns every exception, including the proxy one thrown inside the try,
+                // A 407 ends in DravaVoProxyServerException; the catch turns every other exception
                 // into DravaVoNetworkException.
                 var postTask = httpClient.PostAsync(Url, contentPost);
                 var response = postTask.Result;
@@ -188,6 +188,10 @@ namespace ObleLin.Service
                 if (response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
                     throw new DravaVoProxyServerException();
                 logger.Error(response);
+            }
+            catch (DravaVoProxyServerException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -233,6 +237,10 @@ namespace ObleLin.Service
                 logger.Error(response);
 
             }
+            catch (DravaVoProxyServerException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 logger.Error(ex);
@@ -270,6 +278,10 @@ namespace ObleLin.Service
                     throw new DravaVoProxyServerException();
                 logger.Error(response);
 
+            }
+            catch (DravaVoProxyServerException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -327,6 +339,10 @@ namespace ObleLin.Service
                 logger.Error(response);
 
             }
+            catch (DravaVoProxyServerException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 logger.Error(ex);
@@ -377,6 +393,10 @@ namespace ObleLin.Service
                     throw new DravaVoProxyServerException(); logger.Error("request url:" + urlWithData);
 
                 logger.Error(response);
+            }
+            catch (DravaVoProxyServerException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -496,5 +516,12 @@ namespace ObleLin.Service
                 httpClient.Dispose();
             }
         }
+    }
+
+    /// <summary>
+    /// Common base of the program's services, which create a BaseService&lt;T&gt; for each call.
+    /// </summary>
+    public abstract class BaseService
+    {
     }
 }

@@ -59,3 +59,17 @@ namespace ObleLin.Service
     }
 
 }
+
+namespace ObleLin
+{
+    /// <summary>
+    /// An error the program shows to the user; the message is the key of a string resource.
+    /// </summary>
+    public class DravaVoUIBizException : ObleLin.Service.DravaVoException
+    {
+        public DravaVoUIBizException(string message) : base(message)
+        {
+
+        }
+    }
+}

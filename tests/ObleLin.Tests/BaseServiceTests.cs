@@ -99,14 +99,19 @@ namespace ObleLin.Tests
         }
 
         [Fact]
-        public void AProxyLoginAnswerEndsInTheNetworkException()
+        public void AProxyLoginAnswerEndsInTheProxyExceptionAndOtherFailuresInTheNetworkOne()
         {
             backend.Status = 407;
             using (var service = Service())
             {
-                Assert.Throws<DravaVoNetworkException>(() => service.GetData(new Query()));
-                Assert.Throws<DravaVoNetworkException>(() => service.NewPostData(new Query()));
+                Assert.Throws<DravaVoProxyServerException>(() => service.GetData(new Query()));
+                Assert.Throws<DravaVoProxyServerException>(() => service.NewPostData(new Query()));
+                Assert.Throws<DravaVoProxyServerException>(() => service.PostData(new Query()));
             }
+            backend.Body = "not json";
+            backend.Status = 200;
+            using (var service = Service())
+                Assert.Throws<DravaVoNetworkException>(() => service.NewPostData(new Query()));
         }
 
         [Fact]

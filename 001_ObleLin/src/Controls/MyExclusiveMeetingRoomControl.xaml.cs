@@ -7,11 +7,6 @@ using ObleLin.Service;
 using ObleLin.Models.Response;
 using ObleLin.Models.Request;
 using ObleLin.ViewModels;
-using ObleLin.Models.Response.Resource;
-using ObleLin.Models.Response.Conference;
-using ObleLin.Business;
-using ObleLin.Service.GlobalClass;
-using ObleLin.Helper;
 
 namespace ObleLin.Controls
 {
@@ -26,9 +21,9 @@ namespace ObleLin.Controls
             var model = App.ConferenceService.ExclusiveConfigDataModelGetConfBymeetingNumber(App.PrivateMeetingNumber);
             if (model != null)
             {
-                ConfModel.OptionJbh = model.OptionJbh == OptionJbhStatus.Open;
-                ConfModel.OptionVideoHost = model.optionVideoHost == OptionVideoHostStatus.Open;
-                ConfModel.OptionVideoParticipants = model.optionVideoParticipants == OptionVideoParticipantsStatus.Open;
+                ConfModel.OptionJbh = model.OptionJbh == OptionJbhStatus.Yes;
+                ConfModel.OptionVideoHost = model.optionVideoHost == OptionVideoHostStatus.Yes;
+                ConfModel.OptionVideoParticipants = model.optionVideoParticipants == OptionVideoParticipantsStatus.Yes;
                 ConfModel.HostKey = model.HostKey;
                 initialized = true;
             }
@@ -39,6 +34,7 @@ namespace ObleLin.Controls
             BizDebugger.Instance.Debug("Start init MyExclusiveMeetingRoomControl");
             InitializeComponent();
             ConfModel = new ZSConfModel();
+            DataObject.AddPastingHandler(txtPW, new DataObjectPastingEventHandler(PasteHandler));
         }
 
         public void Init()

@@ -20,7 +20,7 @@ namespace ObleLin.Controls
         /// GroupDate
         /// </summary>
         public static readonly DependencyProperty GroupDateProperty =
-            DependencyProperty.Register("GroupDate", typeof(DateTime), typeof(VideoInfoControl), new PropertyMetadata(null));
+            DependencyProperty.Register("GroupDate", typeof(DateTime), typeof(VideoInfoControl), new PropertyMetadata(DateTime.MinValue));
 
         /// <summary>
         /// 分组日期

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Web;
+using ConfStatus = ObleLin.Models.Response.ConfStatus;
 
 namespace ObleLin.ServiceLogic
 {
@@ -85,10 +86,9 @@ namespace ObleLin.ServiceLogic
                 ObleLin.Properties.Settings.Default.HistoryConferenceIDs = new System.Collections.Specialized.StringCollection();
             }
 
-            // The list is capped at ten IDs. Once it is full, the oldest entry (index 0) is
-            // dropped before the duplicate check, so re-saving an ID already present in a full
-            // list still removes the oldest one and leaves nine.
-            if (ObleLin.Properties.Settings.Default.HistoryConferenceIDs.Count == 10)
+            // The list is capped at ten IDs. Once it is full, a new ID drops the oldest entry
+            // (index 0); re-saving an ID already present only moves it.
+            if (ObleLin.Properties.Settings.Default.HistoryConferenceIDs.Count == 10 && !ObleLin.Properties.Settings.Default.HistoryConferenceIDs.Contains(conferenceID))
             {
                 ObleLin.Properties.Settings.Default.HistoryConferenceIDs.RemoveAt(0);
             }

@@ -89,7 +89,7 @@ namespace ObleLin.ServiceLogic
             App.HeadPictureUrl = data.ImgFile;
             string headPictureUrl = DravaVoUtil.GetRealHeadUrl(data.ImgFile);
             App.RefreshHeadPicture(headPictureUrl);
-            App.AccountType = data.IsShareUser ? AccountType.ShareAccount : AccountType.RealAccount;
+            App.AccountType = data.IsShareUser ? AccountType.Shared : AccountType.Exclusive;
 
             App.Password = password;
             // A default DateTime clears the recorded time of the third wrong entry after a

@@ -47,6 +47,10 @@ namespace ObleLin.Models.Response
     public enum ConfStatus
     {
         Success = 0,
+        /// <summary>
+        /// 已预约、尚未开始的会议，与Success同值
+        /// </summary>
+        OnHold = 0,
         Progressing = 2
     }
 

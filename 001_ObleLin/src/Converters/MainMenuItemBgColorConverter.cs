@@ -1,0 +1,35 @@
+using System;
+using System.Windows.Data;
+using System.Windows.Media;
+
+namespace ObleLin.Converters
+{
+	public class MainMenuItemBgColorConverter : IMultiValueConverter
+	{
+		/// <summary>
+		/// Background of a side menu item: values[0] is the active flag, values[1] the menu level.
+		/// The active first-level item is tinted teal, an active second-level one is white.
+		/// </summary>
+		public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			if (values != null && values.Length > 1 && values[0] is bool && values[1] is MenuItemType)
+			{
+				bool isActive = (bool)values[0];
+				switch ((MenuItemType)values[1])
+				{
+					case MenuItemType.FirstLevel:
+						return isActive ? new SolidColorBrush(Color.FromRgb(230, 246, 245)) : Brushes.Transparent;
+					case MenuItemType.SecondLevel:
+						return isActive ? Brushes.White : Brushes.Transparent;
+				}
+			}
+
+			return null;
+		}
+
+		public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
+		{
+			throw new NotSupportedException();
+		}
+	}
+}
