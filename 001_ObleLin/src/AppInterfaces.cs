@@ -51,10 +51,12 @@ namespace Microsoft.Office.Interop.Outlook
 
 	/// <summary>
 	/// Local copy of the Outlook appointment interface that declares only the members this app
-	/// uses. The GUID must stay that of Outlook's _AppointmentItem.
+	/// uses. The GUID must stay that of Outlook's _AppointmentItem. Having only some of the members,
+	/// it is called through IDispatch by the DispIds below, not through the vtable.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("00063033-0000-0000-C000-000000000046")]
+	[global::System.Runtime.InteropServices.InterfaceType(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
 	[global::System.Runtime.InteropServices.TypeIdentifier]
 	public interface _AppointmentItem
 	{

@@ -455,7 +455,7 @@ namespace ObleLin
 				date = date.AddHours(1);
 				date = new DateTime(date.Year, date.Month, date.Day, date.Hour, 0, 0);
 			}
-			this.searchStartTime.SetTime(date.Date);
+			this.searchStartTime.SetTime(date);
 		}
 
 		private void meetingCalendar_CalendarDateChanged()
@@ -510,9 +510,11 @@ namespace ObleLin
 				SetValue(SelectedMeetingRoomProperty, value);
 				if (App.AccountType == AccountType.Shared)
 				{
-					// RoomId is written only for shared accounts. Calendar marks are replaced only
-					// when the room has appointments; otherwise the previous marks stay.
+					// RoomId and the room line are written only for shared accounts, the ones that
+					// pick a room. Calendar marks are replaced only when the room has appointments;
+					// otherwise the previous marks stay.
 					ConfInfo.RoomId = value.ID;
+					textBloyck11.Text = string.Format(FindResource("appointment_roomInfo").ToString(), value.Name, value.SeatNumber);
 					if (value.AppointmentList != null && value.AppointmentList.Any())
 					{
 						var dicAppionts = from a in value.AppointmentList
@@ -797,14 +799,16 @@ namespace ObleLin
 						}
 						else if (useEmailClient.IsChecked.Value)
 						{
-							main.IsStartMail = true;
-							main.InvitationType = InvitationType.Mail;
-							main.IsStartMail = false;
-						  
 							if (ControlStatus == AppointmentControlStatus.AddNew)
 								main.ShowMessageBox(this.FindResource("appointment_success").ToString(), "");
 							else
 								main.ShowMessageBox(this.FindResource("appointment_updateSuccess").ToString(), "");
+						  
+							// Outlook opens after the message, so a notice that it could not be
+							// opened is added below the message rather than replaced by it.
+							main.IsStartMail = true;
+							main.InvitationType = InvitationType.Mail;
+							main.IsStartMail = false;
 						}
 						else
 						{

@@ -333,7 +333,8 @@ namespace ObleLin
             }
             catch (System.Exception)
             {
-                ShowMessageBox(FindResource("invite_noOutlook").ToString(), "");
+                // The booking's message is already showing; the notice goes below it.
+                ShowMessageBox(messageText.Text + Environment.NewLine + FindResource("invite_noOutlook"), messageTitle.Text);
             }
         }
 
