@@ -350,8 +350,13 @@ namespace ObleLinServer
             return Ok(new RoomMeetingListDataModel
             {
                 Room = new RoomBasicDataModel { RoomId = room.RoomId, RoomName = room.RoomName, RoomParties = room.RoomParties, ShareFlag = room.ShareFlag },
-                Confs = InWindow(q, c => c.RoomId == room.RoomId).Select(c => Basic<MeetingBasicDataModel>(c, account)).ToList()
+                Confs = RoomConfs(room, account, q)
             });
+        }
+
+        List<MeetingBasicDataModel> RoomConfs(Room room, Account account, JObject q)
+        {
+            return InWindow(q, c => c.RoomId == room.RoomId).Select(c => Basic<MeetingBasicDataModel>(c, account)).ToList();
         }
 
         IEnumerable<Room> SharedRooms()
@@ -359,9 +364,9 @@ namespace ObleLinServer
             return data.Rooms.Where(r => r.ShareFlag == ShareFlagType.ShareRoom).OrderBy(r => r.RoomParties).ThenBy(r => r.RoomId);
         }
 
-        bool IsFree(Room room, DateTime start, int duration, Conference except = null)
+        bool IsFree(int roomId, DateTime start, int duration, Conference except = null)
         {
-            return !data.Conferences.Any(c => c != except && c.Overlaps(room.RoomId, start, duration));
+            return !data.Conferences.Any(c => c != except && c.Overlaps(roomId, start, duration));
         }
 
         object RoomsAndConfs(Account account, JObject q)
@@ -369,7 +374,7 @@ namespace ObleLinServer
             var rooms = SharedRooms().Where(r => r.RoomParties >= Int(q, "numberParticipant"));
             var expected = Time(q, "expectedTime");
             if (expected.HasValue)
-                rooms = rooms.Where(r => IsFree(r, expected.Value, Int(q, "duration")));
+                rooms = rooms.Where(r => IsFree(r.RoomId, expected.Value, Int(q, "duration")));
             var all = rooms.ToList();
             var pageSize = Int(q, "pageSize") > 0 ? Int(q, "pageSize") : 10;
             var pageNo = Math.Max(1, Int(q, "pageNo"));
@@ -379,7 +384,7 @@ namespace ObleLinServer
                 RoomName = room.RoomName,
                 RoomParties = room.RoomParties,
                 ShareFlag = room.ShareFlag,
-                Confs = InWindow(q, c => c.RoomId == room.RoomId).Select(c => Basic<MeetingBasicDataModel>(c, account)).ToList()
+                Confs = RoomConfs(room, account, q)
             }).ToList();
             return new
             {
@@ -437,7 +442,7 @@ namespace ObleLinServer
             var start = Time(q, "startTime");
             var duration = Int(q, "duration");
             if (!start.HasValue || duration <= 0) return Result("103", "invalid time");
-            if (!IsFree(room, start.Value, duration)) return Result("303", "the room is booked at that time");
+            if (!IsFree(room.RoomId, start.Value, duration)) return Result("303", "the room is booked at that time");
             return Ok(ConfigData(Book(account, room, q, start.Value, duration)));
         }
 
@@ -452,11 +457,11 @@ namespace ObleLinServer
             var duration = Int(q, "duration");
             if (!start.HasValue || duration <= 0) return Result("103", "invalid time");
             var rooms = SharedRooms().Where(r => r.RoomParties >= Int(q, "confNumParties")).ToList();
-            var room = rooms.FirstOrDefault(r => IsFree(r, start.Value, duration));
+            var room = rooms.FirstOrDefault(r => IsFree(r.RoomId, start.Value, duration));
             if (room != null)
                 return Ok(ConfigData(Book(account, room, q, start.Value, duration)));
             var free = Enumerable.Range(1, 96).Select(step => start.Value.AddMinutes(15 * step))
-                .Where(slot => rooms.Any(r => IsFree(r, slot, duration))).Take(3)
+                .Where(slot => rooms.Any(r => IsFree(r.RoomId, slot, duration))).Take(3)
                 .Select(slot => new RecommendedTimeItem { StartTime = slot, EndTime = slot.AddMinutes(duration), Duration = duration });
             return new { status = "303", message = "no room is free at that time", data = free.ToList() };
         }
@@ -465,7 +470,7 @@ namespace ObleLinServer
         {
             var start = Time(q, "startTime") ?? conf.StartTime;
             var duration = Int(q, "duration") > 0 ? Int(q, "duration") : conf.Duration;
-            if (start.HasValue && data.Conferences.Any(c => c != conf && c.Overlaps(conf.RoomId, start.Value, duration)))
+            if (start.HasValue && !IsFree(conf.RoomId, start.Value, duration, conf))
                 return Result("303", "the room is booked at that time");
             conf.StartTime = start;
             conf.Duration = duration;
