@@ -16,11 +16,13 @@ namespace ObleLin.Models.Request
         {
             try
             {
-                var md5 = System.Security.Cryptography.MD5.Create();
-                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(text);
-                byte[] hashBytes = md5.ComputeHash(inputBytes);
+                using (var md5 = System.Security.Cryptography.MD5.Create())
+                {
+                    byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(text);
+                    byte[] hashBytes = md5.ComputeHash(inputBytes);
 
-                return BitConverter.ToString(hashBytes).Replace("-", string.Empty).ToLower();
+                    return BitConverter.ToString(hashBytes).Replace("-", string.Empty).ToLower();
+                }
             }
             catch (Exception err)
             {
