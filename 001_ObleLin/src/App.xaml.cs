@@ -99,7 +99,7 @@ namespace ObleLin
             NewLibsHelper.SetCalloutStatusNotifyFunc(status => Notify(n => n.CalloutStatusNotifyCallback(status)));
             NewLibsHelper.SetInviteCallOutUserStatus((status, reason) => Notify(n => n.CalloutUserStatusChanged(status, reason)));
             Meeting.SharedInstance.Initialize(Settings.Default.Culture, OnMeetingEnd,
-                authResult => Meeting.SharedInstance.SetAuthSdkSuccess(), OnRecordingDone);
+                authResult => { if (authResult == (int)ZOOM_SDK_DOTNET_WRAP.AuthResult.AUTHRET_SUCCESS) Meeting.SharedInstance.SetAuthSdkSuccess(); }, OnRecordingDone);
             Meeting.SharedInstance.SetFixedRecordingPath();
         }
 

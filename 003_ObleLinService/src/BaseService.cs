@@ -9,6 +9,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace ObleLin.Service
 {
@@ -63,9 +64,10 @@ namespace ObleLin.Service
 
         /// <summary>
         /// Streams the body into writer in 4 KB chunks and reports percent from 0 to 100. The
-        /// writer is left open for the caller. Errors are logged and rethrown.
+        /// writer is left open for the caller. Errors are logged and rethrown through the returned
+        /// task, which completes once the whole body is written.
         /// </summary>
-        public async void Download(string url, IProgress<double> progress, System.IO.Stream writer, CancellationToken token)
+        public async Task Download(string url, IProgress<double> progress, System.IO.Stream writer, CancellationToken token)
         {
             try
             {
@@ -73,6 +75,9 @@ namespace ObleLin.Service
                 // by chunk instead of being buffered whole.
                 var response = await httpClient.GetAsync(
                     url, HttpCompletionOption.ResponseHeadersRead, token);
+                // An error answer is released at once, so its connection goes back to the pool.
+                if (!response.IsSuccessStatusCode)
+                    response.Dispose();
                 // A 407 gets its own exception so callers can tell a proxy login problem from
                 // other failures.
                 if (response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
@@ -432,10 +437,9 @@ namespace ObleLin.Service
                 contentPost.Add(new StringContent(item.Value.ToString()), item.Key);
 
             }
-            // The file always goes in form field "imgFile", with fieldName as its file name. Its
-            // Length is the buffer size, and StreamContent needs that to be positive, so an empty
-            // stream throws.
-            contentPost.Add(new StreamContent(uploadFile, (int)uploadFile.Length), "imgFile", fieldName);
+            // The file always goes in form field "imgFile", with fieldName as its file name. It is
+            // streamed with the default buffer, so an empty file is sent as an empty part.
+            contentPost.Add(new StreamContent(uploadFile), "imgFile", fieldName);
             var postTask = httpClient.PostAsync(Url, contentPost);
             var response = postTask.Result;
             if (response.StatusCode == HttpStatusCode.OK)
@@ -470,7 +474,7 @@ namespace ObleLin.Service
         /// Builds "a=1&amp;b=x" from public properties, with the first letter lower-cased. For
         /// example, {MeetingNo="123", Page=2} gives "meetingNo=123&amp;page=2". Null values, values
         /// whose text is empty, and ints equal to Int32.MinValue are left out. Values are written
-        /// as ToString() gives them, without encoding.
+        /// as ToString() gives them, URL-encoded.
         /// </summary>
         string ConvertInstanceToUrlParameters(object instance)
         {
@@ -489,7 +493,7 @@ namespace ObleLin.Service
                     continue;
                 }
                 var name = property.Name.Substring(0, 1).ToLower() + property.Name.Substring(1);
-                sBuilder.AppendFormat("&{0}={1}", name, val ?? "");
+                sBuilder.AppendFormat("&{0}={1}", name, Uri.EscapeDataString(val.ToString()));
             }
             // Trimming removes the '&' that leads the first pair.
             return sBuilder.ToString().Trim(new [] { '&' });

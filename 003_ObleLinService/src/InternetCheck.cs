@@ -31,28 +31,30 @@ namespace ObleLin.Service
         {
             try
             {
-                Ping objPingSender = new Ping();
-                PingOptions objPinOptions = new PingOptions();
-
-                objPinOptions.DontFragment = true;
-
-
-                string data = "";
-                byte[] buffer = System.Text.Encoding.UTF8.GetBytes(data);
-
-                int intTimeout = 120;
-
-
-                PingReply objPinReply = objPingSender.Send(strIpOrDName, intTimeout, buffer, objPinOptions);
-
-                string strInfo = objPinReply.Status.ToString();
-                if (strInfo == "Success")
+                using (Ping objPingSender = new Ping())
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    PingOptions objPinOptions = new PingOptions();
+
+                    objPinOptions.DontFragment = true;
+
+
+                    string data = "";
+                    byte[] buffer = System.Text.Encoding.UTF8.GetBytes(data);
+
+                    int intTimeout = 120;
+
+
+                    PingReply objPinReply = objPingSender.Send(strIpOrDName, intTimeout, buffer, objPinOptions);
+
+                    string strInfo = objPinReply.Status.ToString();
+                    if (strInfo == "Success")
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception)

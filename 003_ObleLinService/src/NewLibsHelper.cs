@@ -154,6 +154,9 @@ namespace ObleLin.Service
                 {
                     meetingNumber = ulong.Parse(strMeetingNo),
                     userName = strUserName,
+                    userID = strUId,
+                    userZAK = strCUID,
+                    psw = strMeetingPsw,
                 }
             };
 
@@ -167,7 +170,7 @@ namespace ObleLin.Service
         /// <param name="bEnable"></param>
         public static void EnableInviteButtonOnMeetingUI(bool bEnable)
         {
-            CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingConfiguration().EnableLButtonDBClick4SwitchFullScreenMode(bEnable);
+            CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingConfiguration().EnableInviteButtonOnMeetingUI(bEnable);
         }
 
         /// <summary>
@@ -385,10 +388,7 @@ namespace ObleLin.Service
         }
         public static void onAuthenticationReturn(ZOOM_SDK_DOTNET_WRAP.AuthResult ret)
         {
-            if (ret == ZOOM_SDK_DOTNET_WRAP.AuthResult.AUTHRET_SUCCESS)
-            {
-                CallbackDelegateAuthenticationReturnEvent((int) ret);
-            }
+            CallbackDelegateAuthenticationReturnEvent((int) ret);
         }
 
         public static event CallbackDelegateOnMeetingStatusEnd CallbackDelegateOnMeetingStatusEndEvent;
@@ -405,9 +405,9 @@ namespace ObleLin.Service
             switch (status)
             {
                 case MeetingStatus.MEETING_STATUS_DISCONNECTING:
+                case MeetingStatus.MEETING_STATUS_FAILED:
                     CallbackDelegateOnMeetingStatusEndEvent(false);
                     break;
-                case MeetingStatus.MEETING_STATUS_FAILED:
                 case MeetingStatus.MEETING_STATUS_ENDED:
                     CallbackDelegateOnMeetingStatusEndEvent(true);
                     break;
@@ -425,12 +425,9 @@ namespace ObleLin.Service
         }
         public static unsafe void onInviteBtnClicked(bool* handled)
         {
-            bool value = (bool)(*handled);
-
-            if (value)
-            {
-                OnInviteButtonClickedEvent();
-            }
+            // The program shows its own invitation, so the SDK is told the click is handled.
+            *handled = true;
+            OnInviteButtonClickedEvent();
         }
 
         public static event OnParingH323Result OnParingH323ResultEvent;

@@ -64,6 +64,9 @@ namespace ZOOM_SDK_DOTNET_WRAP
     {
         public ulong meetingNumber;
         public string userName;
+        public string userID;
+        public string userZAK;
+        public string psw;
     }
 
     public struct JoinParam
@@ -153,20 +156,21 @@ namespace ZOOM_SDK_DOTNET_WRAP
 
         public SDKError Start(StartParam param)
         {
-            return Enter(param.withoutloginStart.meetingNumber, param.withoutloginStart.userName);
+            return Enter(param.withoutloginStart.meetingNumber, param.withoutloginStart.userName, null);
         }
 
         public SDKError Join(JoinParam param)
         {
-            return Enter(param.apiuserJoin.meetingNumber, param.apiuserJoin.userName);
+            return Enter(param.apiuserJoin.meetingNumber, param.apiuserJoin.userName, param.apiuserJoin.psw);
         }
 
-        SDKError Enter(ulong meetingNumber, string userName)
+        SDKError Enter(ulong meetingNumber, string userName, string password)
         {
             if (meetingNumber == 0 || string.IsNullOrEmpty(userName))
                 return SDKError.SDKERR_INVALID_PARAMETER;
             info.MeetingNumber = meetingNumber;
             info.UserName = userName;
+            info.Password = password;
             meetingStatusChanged?.Invoke(MeetingStatus.MEETING_STATUS_CONNECTING, 0);
             meetingStatusChanged?.Invoke(MeetingStatus.MEETING_STATUS_INMEETING, 0);
             return SDKError.SDKERR_SUCCESS;
@@ -244,16 +248,17 @@ namespace ZOOM_SDK_DOTNET_WRAP
 
     public class MeetingConfiguration
     {
-        public void EnableLButtonDBClick4SwitchFullScreenMode(bool bEnable) { }
+        public void EnableInviteButtonOnMeetingUI(bool bEnable) { }
     }
 
     public class MeetingInfo
     {
         internal ulong MeetingNumber;
         internal string UserName;
+        internal string Password;
 
         public string GetInviteEmailTitle() { return string.Format("{0}: {1}", UserName, MeetingNumber); }
-        public string GetInviteEmailTeamplate() { return string.Format("{0} {1}", UserName, MeetingNumber); }
+        public string GetInviteEmailTeamplate() { return string.Format("{0} {1} {2}", UserName, MeetingNumber, Password).Trim(); }
     }
 
     public class SettingService

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObleLin.Models.Request;
 using ObleLin.Models.Response;
@@ -86,6 +88,15 @@ namespace ObleLin.Tests
         }
 
         [Fact]
+        public void DefaultJsonReadsTypeNamesOfModelsOnly()
+        {
+            var json = JsonConvert.SerializeObject(new LoginModel { LoginName = "alice" });
+
+            Assert.Equal("alice", Assert.IsType<LoginModel>(JsonConvert.DeserializeObject<object>(json)).LoginName);
+            Assert.Throws<JsonSerializationException>(() => JsonConvert.DeserializeObject<object>("{\"$type\":\"System.Object, mscorlib\"}"));
+        }
+
+        [Fact]
         public void AnAnswerOtherThan200GivesNull()
         {
             backend.Status = 500;
@@ -148,20 +159,24 @@ namespace ObleLin.Tests
         }
 
         [Fact]
-        public void DownloadWritesTheBodyAndReportsProgressUpTo100()
+        public async Task DownloadWritesTheBodyAndReportsProgressUpTo100()
         {
             backend.Body = new string('x', 10000);
             var progress = new Recorder();
             using (var service = Service())
             using (var target = new MemoryStream())
             {
-                service.Download(backend.Url + "file", progress, target, CancellationToken.None);
+                await service.Download(backend.Url + "file", progress, target, CancellationToken.None);
 
                 Assert.True(progress.Done.Wait(10000));
                 Assert.Equal(backend.Body, Encoding.UTF8.GetString(target.ToArray()));
                 Assert.True(progress.Values.Count > 1);
                 Assert.Equal(100, progress.Values[progress.Values.Count - 1]);
             }
+
+            backend.Status = 404;
+            using (var service = Service())
+                await Assert.ThrowsAsync<InvalidOperationException>(() => service.Download(backend.Url + "file", null, Stream.Null, CancellationToken.None));
         }
     }
 

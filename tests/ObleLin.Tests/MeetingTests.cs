@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ObleLin.Service;
+using ObleLin.Tests.Helpers;
 using Xunit;
 using ZOOM_SDK_DOTNET_WRAP;
 
@@ -27,11 +28,30 @@ namespace ObleLin.Tests
             Assert.Equal(new[] { 0 }, authResults);
         }
 
+        public class AuthProbe : System.MarshalByRefObject
+        {
+            public int[] Initialize()
+            {
+                var results = new List<int>();
+                Meeting.SharedInstance.Initialize("en-us", null, results.Add);
+                return results.ToArray();
+            }
+        }
+
+        [Fact]
+        public void AFailedAuthenticationIsReportedToo()
+        {
+            using (var domain = new ConfiguredDomain("kSDKKey", ""))
+                Assert.Equal(new[] { (int)AuthResult.AUTHRET_KEYORSECRETEMPTY }, domain.Create<AuthProbe>().Initialize());
+        }
+
         [Fact]
         public void StartAndJoinSucceedOrEndInTheSdkCode()
         {
             meeting.StartMeeting("user", "Alice", "token", "123456", "");
             meeting.JoinMeeting("Bob", "123456", "", "");
+            meeting.JoinMeeting("Carol", "123456", "", "", "pw42");
+            Assert.Equal("Carol 123456 pw42", meeting.GetInviteEmailTeamplate());
 
             var refused = Assert.Throws<DravaVoSDKException>(() => meeting.StartMeeting("user", "Alice", "token", "0", ""));
             Assert.Equal(((int)SDKError.SDKERR_INVALID_PARAMETER).ToString(), refused.Message);
@@ -47,7 +67,20 @@ namespace ObleLin.Tests
             NewLibsHelper.onMeetingStatusChanged(MeetingStatus.MEETING_STATUS_DISCONNECTING, 0);
             NewLibsHelper.onMeetingStatusChanged(MeetingStatus.MEETING_STATUS_FAILED, 0);
 
-            Assert.Equal(new[] { true, false, true }, meetingEnds);
+            Assert.Equal(new[] { true, false, false }, meetingEnds);
+        }
+
+        [Fact]
+        public unsafe void AnInviteButtonClickReachesTheProgramAndIsMarkedHandled()
+        {
+            var clicks = 0;
+            NewLibsHelper.SetOnInviteBtnClickedFunc(() => clicks++);
+            bool handled = false;
+
+            NewLibsHelper.onInviteBtnClicked(&handled);
+
+            Assert.Equal(1, clicks);
+            Assert.True(handled);
         }
 
         [Fact]
