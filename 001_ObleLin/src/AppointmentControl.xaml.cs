@@ -1071,7 +1071,7 @@ namespace ObleLin
 		private void meetingCalendar_Loaded(object sender, RoutedEventArgs e)
 		{
 			var date = this.meetingCalendar.SelectedDate;
-			if (this.meetingCalendar.SelectedDate.DayOfYear > DateTime.Now.DayOfYear)
+			if (this.meetingCalendar.SelectedDate.Date > DateTime.Today)
 				date = this.meetingCalendar.SelectedDate.Date;
 			this.timeInput.SetTime(date);
 			this.hourInput.SetNumber(0);

@@ -38,11 +38,12 @@ namespace ObleLin.Controls
         public string FullCountryCode { get; set; }
 
         /// <summary>
-        /// AddedItems[0] assumes the event always adds an item; clearing the selection leaves
-        /// AddedItems empty and this throws.
+        /// Clearing the selection, as a new source does, adds no item and changes nothing here.
         /// </summary>
         private void countryList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.AddedItems.Count == 0)
+                return;
             // Closes the popup after each pick, so one click chooses a country.
             image.Source = (e.AddedItems[0] as CountryInfo).Image;
             phonePrefix.Text = (e.AddedItems[0] as CountryInfo).PhonePrefix;

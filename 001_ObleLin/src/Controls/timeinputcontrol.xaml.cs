@@ -129,11 +129,12 @@ namespace ObleLin.Controls
                 // Builds e.g. "2024-03-05 09:07" from a stored date and the boxes "9" and "7";
                 // single digits are padded first so the "yyyy-MM-dd HH:mm" pattern can match.
                 string theTimeStr = theSelectedTime.Year.ToString() + "-"+theDatePara+"-"+theDayPara+ " " + theHourPara + ":" + theMinPara;
-                // If the text does not parse (an empty box, or an hour such as "25"),
-                // TryParseExact writes DateTime.MinValue into the field, so the next read falls
-                // back to the current time.
-                DateTime.TryParseExact(theTimeStr, "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.CurrentCulture,
-                                   System.Globalization.DateTimeStyles.None, out theSelectedTime);
+                // If the text does not parse (an empty box, or an hour such as "25"), the stored
+                // value is kept, so stepping and listeners go on from the last valid time.
+                DateTime theParsedTime;
+                if (DateTime.TryParseExact(theTimeStr, "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.CurrentCulture,
+                                   System.Globalization.DateTimeStyles.None, out theParsedTime))
+                    theSelectedTime = theParsedTime;
 
                 return theSelectedTime;
             }
@@ -443,8 +444,10 @@ namespace ObleLin.Controls
         void CheckInput_H_Value(int enteredValue)
         {
             string theOldValue = this.textBox_H.Text.Trim();
-            // Throws if the box is empty or holds text that is not a number.
-            int theOldValueInt = int.Parse(theOldValue);
+            // An empty box or text that is not a number is cleared, so the digit starts over.
+            int theOldValueInt;
+            if (!int.TryParse(theOldValue, out theOldValueInt))
+                this.textBox_H.Text = "";
             if (theOldValue.Length==2)
             {
                 // When the box already has two digits, it is cleared so the appends below start
