@@ -1,5 +1,5 @@
-// Stand-in declarations of the native types that 004_part/src/Module1.cs names, with only the
-// fields it reads or writes. The short names are the generated ones of the wrapper's native
+// Stand-in declarations of the native types that ZOOM_SDK_DOTNET_WRAP/Module1.cs names, with only
+// the fields it reads or writes. The short names are the generated ones of the wrapper's native
 // code and are kept as they are.
 namespace std
 {

@@ -1,5 +1,5 @@
 /* Stand-in for the Windows WinINet call that ObleLin.Service.InternetCheck imports. Built by
-   003_ObleLinService/ObleLin.Service.csproj as libwininet.so, which Mono loads for "wininet.dll".
+   ObleLin.Service/ObleLin.Service.csproj as libwininet.so, which Mono loads for "wininet.dll".
    There is no WinINet off Windows: it reports the machine as connected. */
 int InternetGetConnectedState(int description, int reserved)
 {
