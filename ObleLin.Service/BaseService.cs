@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
@@ -114,14 +113,12 @@ namespace ObleLin.Service
                         }
                         else
                         {
-                            var data = new byte[readNum];
-                            buffer.ToList().CopyTo(0, data, 0, readNum);
-                            await writer.WriteAsync(data, 0, readNum);
+                            await writer.WriteAsync(buffer, 0, readNum);
                             totalRead += readNum;
                             if (canReportProgress)
                             {
                                 // For example, 2048 of 8192 bytes reports 25.0.
-                                progress.Report((totalRead * 1.0) / (total * 1.0) * 100);
+                                progress.Report((double)totalRead / total * 100);
                             }
 
                         }
@@ -168,17 +165,14 @@ namespace ObleLin.Service
                 // Only a 200 response is deserialized. Other statuses are logged and give null.
                 // A 407 ends in DravaVoProxyServerException; the catch turns every other exception
                 // into DravaVoNetworkException.
-                var postTask = httpClient.PostAsync(Url, contentPost);
-                var response = postTask.Result;
+                var response = httpClient.PostAsync(Url, contentPost).Result;
                 if (response == null)
                     throw new ApplicationException("Unknown error");
 
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
 
-                    HttpContent responseContent = response.Content;
-                    var taskDataResult = responseContent.ReadAsStringAsync();
-                    var dataResult = taskDataResult.Result;
+                    var dataResult = response.Content.ReadAsStringAsync().Result;
                     var result = DeserializeResponse<T>(dataResult);
                     // A non-success Message is only logged; the result is still returned, so
                     // callers check Message themselves.
@@ -218,16 +212,13 @@ namespace ObleLin.Service
                 var memoryStream = new System.IO.MemoryStream(jsonBuffer);
                 var streamContent = new StreamContent(memoryStream);
                 streamContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
-                var postTask = httpClient.PostAsync(Url, streamContent);
-                var response = postTask.Result;
+                var response = httpClient.PostAsync(Url, streamContent).Result;
                 if (response == null)
                     throw new ApplicationException("Unknown error");
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
 
-                    HttpContent responseContent = response.Content;
-                    var taskDataResult = responseContent.ReadAsStringAsync();
-                    var dataResult = taskDataResult.Result;
+                    var dataResult = response.Content.ReadAsStringAsync().Result;
 
                     var result = DeserializeResponse<T>(dataResult);
                     if (result.Message != SuccessResult)
@@ -267,17 +258,13 @@ namespace ObleLin.Service
                 var memoryStream = new System.IO.MemoryStream(jsonBuffer);
                 var streamContent = new StreamContent(memoryStream);
                 streamContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
-                var postTask = httpClient.PostAsync(Url, streamContent);
-                var response = postTask.Result;
+                var response = httpClient.PostAsync(Url, streamContent).Result;
                 if (response == null)
                     throw new ApplicationException("Unknown error");
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
 
-                    HttpContent responseContent = response.Content;
-                    var taskDataResult = responseContent.ReadAsStringAsync();
-                    var dataResult = taskDataResult.Result;
-                    return dataResult;
+                    return response.Content.ReadAsStringAsync().Result;
                 }
                 if (response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
                     throw new DravaVoProxyServerException();
@@ -300,13 +287,11 @@ namespace ObleLin.Service
         /// Sends nothing: it only parses the given JSON into T0 and returns null on any parse
         /// error.
         /// </summary>
-        public T0 NewPostDataToEnity<T0>(string data) where T0 : class, new()
+        public T0 NewPostDataToEntity<T0>(string data) where T0 : class, new()
         {
             try
             {
-
-                var MeetingInfo = DeserializeResponse<T0>(data);
-                return MeetingInfo;
+                return DeserializeResponse<T0>(data);
             }
             catch (Exception)
             {
@@ -326,18 +311,14 @@ namespace ObleLin.Service
                 var memoryStream = new System.IO.MemoryStream(jsonBuffer);
                 var streamContent = new StreamContent(memoryStream);
                 streamContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
-                var postTask = httpClient.PostAsync(Url, streamContent);
-                var response = postTask.Result;
+                var response = httpClient.PostAsync(Url, streamContent).Result;
                 if (response == null)
                     throw new ApplicationException("Unknown error");
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
 
-                    HttpContent responseContent = response.Content;
-                    var taskDataResult = responseContent.ReadAsStringAsync();
-                    var dataResult = taskDataResult.Result;
-                    var result = DeserializeResponse<T0>(dataResult);
-                    return result;
+                    var dataResult = response.Content.ReadAsStringAsync().Result;
+                    return DeserializeResponse<T0>(dataResult);
                 }
                 if (response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
                     throw new DravaVoProxyServerException();
@@ -371,13 +352,10 @@ namespace ObleLin.Service
 
                 logger.Info(urlWithData);
 
-                var getDataTask = httpClient.GetAsync(urlWithData);
-                var response = getDataTask.Result;
+                var response = httpClient.GetAsync(urlWithData).Result;
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
-                    HttpContent responseContent = response.Content;
-                    var taskDataResult = responseContent.ReadAsStringAsync();
-                    var dataResult = taskDataResult.Result;
+                    var dataResult = response.Content.ReadAsStringAsync().Result;
 
                     if (!string.IsNullOrEmpty(dataResult))
                     {
@@ -395,7 +373,8 @@ namespace ObleLin.Service
                     return result;
                 }
                 if (response.StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
-                    throw new DravaVoProxyServerException(); logger.Error("request url:" + urlWithData);
+                    throw new DravaVoProxyServerException();
+                logger.Error("request url:" + urlWithData);
 
                 logger.Error(response);
             }
@@ -440,14 +419,11 @@ namespace ObleLin.Service
             // The file always goes in form field "imgFile", with fieldName as its file name. It is
             // streamed with the default buffer, so an empty file is sent as an empty part.
             contentPost.Add(new StreamContent(uploadFile), "imgFile", fieldName);
-            var postTask = httpClient.PostAsync(Url, contentPost);
-            var response = postTask.Result;
+            var response = httpClient.PostAsync(Url, contentPost).Result;
             if (response.StatusCode == HttpStatusCode.OK)
             {
 
-                HttpContent responseContent = response.Content;
-                var taskDataResult = responseContent.ReadAsStringAsync();
-                var dataResult = taskDataResult.Result;
+                var dataResult = response.Content.ReadAsStringAsync().Result;
                 var result = DeserializeResponse<T>(dataResult);
                 //如果上传失败，记录日志
                 if (result.Message != SuccessResult)

@@ -22,14 +22,14 @@ namespace ObleLin.Service
         /// </summary>
         private int GetConfigInt(string propertyName = null)
         {
-            var connectionStringValue = ConfigurationManager.AppSettings[propertyName];
+            var value = ConfigurationManager.AppSettings[propertyName];
             // lets see if the value is int
-            if (string.IsNullOrEmpty(connectionStringValue))
+            if (string.IsNullOrEmpty(value))
             {
                 return 0;
             }
             int extractValue;
-            if (int.TryParse(connectionStringValue, out extractValue))
+            if (int.TryParse(value, out extractValue))
             {
                 return extractValue;
             }
@@ -41,12 +41,10 @@ namespace ObleLin.Service
             get
             {
                 // A missing key leaves that field null.
-                var writePostUrl = ConfigurationManager.AppSettings["kSDKKey"];
-                var readPostUrl = ConfigurationManager.AppSettings["kSDKSecret"];
                 return new SDKKey
                 {
-                    kSDKKey = writePostUrl,
-                    kSDKSecret = readPostUrl
+                    kSDKKey = ConfigurationManager.AppSettings["kSDKKey"],
+                    kSDKSecret = ConfigurationManager.AppSettings["kSDKSecret"]
                 };
             }
         }
@@ -60,7 +58,7 @@ namespace ObleLin.Service
             }
         }
 
-            public int LanguageId
+        public int LanguageId
         {
             get
             {

@@ -18,8 +18,7 @@ namespace ObleLin.Service
         /// </summary>
         public static bool IsConnectInternet()
         {
-            int Description = 0;
-            return InternetGetConnectedState(Description, 0);
+            return InternetGetConnectedState(0, 0);
         }
 
 
@@ -33,28 +32,19 @@ namespace ObleLin.Service
             {
                 using (Ping objPingSender = new Ping())
                 {
-                    PingOptions objPinOptions = new PingOptions();
+                    PingOptions objPingOptions = new PingOptions();
 
-                    objPinOptions.DontFragment = true;
+                    objPingOptions.DontFragment = true;
 
 
-                    string data = "";
-                    byte[] buffer = System.Text.Encoding.UTF8.GetBytes(data);
+                    byte[] buffer = System.Text.Encoding.UTF8.GetBytes("");
 
                     int intTimeout = 120;
 
 
-                    PingReply objPinReply = objPingSender.Send(strIpOrDName, intTimeout, buffer, objPinOptions);
+                    PingReply objPingReply = objPingSender.Send(strIpOrDName, intTimeout, buffer, objPingOptions);
 
-                    string strInfo = objPinReply.Status.ToString();
-                    if (strInfo == "Success")
-                    {
-                        return true;
-                    }
-                    else
-                    {
-                        return false;
-                    }
+                    return objPingReply.Status == IPStatus.Success;
                 }
             }
             catch (Exception)

@@ -335,9 +335,7 @@ namespace ObleLin.Service
         public string GetH323Password()
         {
             MakeSureSDKInitialized();
-            var pStr = NewLibsHelper.GetH323Password();
-            var strPass = pStr;
-            return strPass;
+            return NewLibsHelper.GetH323Password();
         }
         #endregion
 

@@ -231,8 +231,7 @@ namespace ObleLin.Service
         /// <returns></returns>
         public static string GetInviteEmailTeamplate()
         {
-            var str = CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingInfo().GetInviteEmailTeamplate();
-            return str;
+            return CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingInfo().GetInviteEmailTeamplate();
         }
 
         /// <summary>
@@ -241,8 +240,7 @@ namespace ObleLin.Service
         /// <returns></returns>
         public static string GetInviteEmailTitle()
         {
-            var str = CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingInfo().GetInviteEmailTitle();
-            return str;
+            return CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetMeetingInfo().GetInviteEmailTitle();
         }
 
         /// <summary>
@@ -328,8 +326,7 @@ namespace ObleLin.Service
         /// <returns></returns>
         public static string[] GetH323Address()
         {
-            var strArr = CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetH323Helper().GetH323Address();
-            return strArr;
+            return CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetH323Helper().GetH323Address();
         }
 
         /// <summary>
@@ -340,8 +337,7 @@ namespace ObleLin.Service
         /// <returns></returns>
         public static string GetH323Password()
         {
-            var str = CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetH323Helper().GetH323Password();
-            return str;
+            return CZoomSDKeDotNetWrap.Instance.GetMeetingServiceWrap().GetH323Helper().GetH323Password();
         }
 
         #endregion

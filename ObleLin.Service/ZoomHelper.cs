@@ -14,8 +14,8 @@ namespace ObleLin.Service
     {
         /// <summary>
         /// The numbers must stay equal to the native auth codes, because callbacks carry them as a
-        /// plain int. NewLibsHelper.onAuthenticationReturn forwards only code 0 to the app. This
-        /// enum shares its name with ZOOM_SDK_DOTNET_WRAP.AuthResult, and inside this namespace an
+        /// plain int, which NewLibsHelper.onAuthenticationReturn forwards to the app. This enum
+        /// shares its name with ZOOM_SDK_DOTNET_WRAP.AuthResult, and inside this namespace an
         /// unqualified AuthResult binds to this one. That is why NewLibsHelper writes the wrapper
         /// type in full.
         /// </summary>

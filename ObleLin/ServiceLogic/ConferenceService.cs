@@ -478,13 +478,13 @@ namespace ObleLin.ServiceLogic
                 var dataString = app.NewPostDataToString(theQueryRequestData);
 
                 //如果session之星出错，就会返回{ "markedResult":{ "markedStatus":2,"status":"110"} }，这样会无法解析，全部会返回null
-                var responseData = app.NewPostDataToEnity<ResultWithData<ConfigDataModel>>(dataString);
+                var responseData = app.NewPostDataToEntity<ResultWithData<ConfigDataModel>>(dataString);
                 // A session error response has a different shape and deserializes to null. The
                 // same response text is then parsed as a list of recommended times, returned
                 // through obj, and reported as error "101".
                 if (responseData == null)
                 {
-                    var responseDataError = app.NewPostDataToEnity<NewBaseResultWithData<List<RecommendedTimeItem>>>(dataString);
+                    var responseDataError = app.NewPostDataToEntity<NewBaseResultWithData<List<RecommendedTimeItem>>>(dataString);
                     obj = responseDataError.Data;
                     errorInfo = "101";
                     return false;
