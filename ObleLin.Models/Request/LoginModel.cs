@@ -12,7 +12,7 @@ namespace ObleLin.Models.Request
         /// </summary>
         public string LoginPass { get; set; }
 
-        public void SetPassworkAsHash(string password)
+        public void SetPasswordAsHash(string password)
         {
             LoginPass = BaseTokenDataModel.MD5Hash(password);
         }

@@ -1,6 +1,6 @@
 namespace ObleLin.Models.Response
 {
-    public class GetAccountAblityResult : ObleLin.Models.DataModel
+    public class GetAccountAblityResult : DataModel
     {
         public bool Pstn { get; set; }
 

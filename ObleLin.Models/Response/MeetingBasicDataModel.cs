@@ -6,7 +6,7 @@ namespace ObleLin.Models.Response
     /// <summary>
     /// 会议信息约等于房间信息
     /// </summary>
-    public class MeetingBasicDataModel : ObleLin.Models.DataModel
+    public class MeetingBasicDataModel : DataModel
     {
         /// <summary>
         /// 会议名

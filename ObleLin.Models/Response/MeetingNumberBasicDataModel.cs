@@ -1,6 +1,6 @@
 namespace ObleLin.Models.Response
 {
-    public class MeetingNumberBasicDataModel : ObleLin.Models.DataModel
+    public class MeetingNumberBasicDataModel : DataModel
     {
         public string MeetingNumber
         {

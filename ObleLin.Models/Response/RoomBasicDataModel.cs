@@ -1,4 +1,3 @@
-using ObleLin.Models.Response;
 using System.Collections.Generic;
 
 namespace ObleLin.Models.Response

@@ -13,7 +13,7 @@ namespace ObleLin.Tests
         public void Md5HashIsLowerCaseHex()
         {
             var login = new LoginModel();
-            login.SetPassworkAsHash("abc");
+            login.SetPasswordAsHash("abc");
 
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", login.LoginPass);
         }
