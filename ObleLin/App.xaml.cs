@@ -110,7 +110,7 @@ namespace ObleLin
         static async Task<bool> AutoLogin()
         {
             string userName, password;
-            LoginService.GetRemeberedUserNameAndPWD(out userName, out password);
+            LoginService.GetRememberedUserNameAndPWD(out userName, out password);
             if (!LoginService.GetAutoLoginStatus() || string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(password))
                 return false;
             var loading = new LoginLoadingWindow();

@@ -169,7 +169,7 @@ namespace ObleLin
 						this.cbxIsCycle.Visibility = Visibility.Collapsed;
 						SetConfParticipantNum();
 						confParticipantGrid.Visibility = Visibility.Visible;
-						immediatelGrid.Visibility = Visibility.Visible;
+						immediatelyGrid.Visibility = Visibility.Visible;
 					}
 					else
 					{
@@ -265,11 +265,11 @@ namespace ObleLin
 				{
 					case AppointmentControlStatus.Edit:
 						this.setEnabled(false);
-						((Button)okBtn).Content = this.FindResource("appointment_update").ToString();
+						okBtn.Content = this.FindResource("appointment_update").ToString();
 						break;
 					case AppointmentControlStatus.AddNew:
 					default:
-						((Button)okBtn).Content = this.FindResource("appointment_OK").ToString();
+						okBtn.Content = this.FindResource("appointment_OK").ToString();
 						hostPassword.IsChecked = false;
 						// Set IsChecked to false when it already is false and no Unchecked event
 						// fires, so the handler is called directly to keep the password box
@@ -331,13 +331,13 @@ namespace ObleLin
 			Action action = new Action(() =>
 				{
 					List<Appointment> result = GetAppointmentListForCurrentUser(date);
-					this.Dispatcher.BeginInvoke(new Action<List<Appointment>>((appointsForCalender) =>
+					this.Dispatcher.BeginInvoke(new Action<List<Appointment>>((appointmentsForCalendar) =>
 						{
 							// Grouping by day collapses several meetings on one date into a single
 							// calendar mark.
-							var dicAppionts = from a in appointsForCalender
+							var appointmentsByDay = from a in appointmentsForCalendar
 												  group a by a.StartTime.Date;
-							this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(dicAppionts.Select(g => g.Key));
+							this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(appointmentsByDay.Select(g => g.Key));
 						}), result);
 				});
 			Task.Factory.StartNew(action);
@@ -396,9 +396,9 @@ namespace ObleLin
 				start = new DateTime(date.Date.Year, date.Date.Month, date.Date.Day, this.searchStartTime.SelectedTime.Hour, this.searchStartTime.SelectedTime.Minute, 0);
 			}
 			// The length is in minutes, for example 1 h 30 gives 90.
-			int durtion = this.searchHour.SelectedNumber * 60 + this.searchMin.SelectedNumber;
+			int duration = this.searchHour.SelectedNumber * 60 + this.searchMin.SelectedNumber;
 			debugger.Debug("start populate meeting rooms");
-			result = this.meetingRoomList.SearchMeetingRooms(date,start, durtion, this.searchParticipantNum.SelectedNumber);
+			result = this.meetingRoomList.SearchMeetingRooms(date,start, duration, this.searchParticipantNum.SelectedNumber);
 			debugger.Debug("finished populate meeting rooms");
 			return result;
 		}
@@ -485,9 +485,9 @@ namespace ObleLin
 			this.ConfInfo = new AppointmentDetails();
 			this.SelectedMeetingRoom = room;
 			var appointmentList = GetAppointmentListForCurrentUser(this.meetingCalendar.SelectedDate);
-			var dicAppionts = from a in appointmentList
+			var appointmentsByDay = from a in appointmentList
 								  group a by a.StartTime.Date;
-			this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(dicAppionts.Select(g => g.Key));
+			this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(appointmentsByDay.Select(g => g.Key));
 			ResetDetailsUI();
 		}
 
@@ -514,12 +514,12 @@ namespace ObleLin
 					// pick a room. Calendar marks are replaced only when the room has appointments;
 					// otherwise the previous marks stay.
 					ConfInfo.RoomId = value.ID;
-					textBloyck11.Text = string.Format(FindResource("appointment_roomInfo").ToString(), value.Name, value.SeatNumber);
+					roomInfoText.Text = string.Format(FindResource("appointment_roomInfo").ToString(), value.Name, value.SeatNumber);
 					if (value.AppointmentList != null && value.AppointmentList.Any())
 					{
-						var dicAppionts = from a in value.AppointmentList
+						var appointmentsByDay = from a in value.AppointmentList
 											  group a by a.StartTime.Date;
-						this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(dicAppionts.Select(g => g.Key));
+						this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(appointmentsByDay.Select(g => g.Key));
 					}
 				}
 			}
@@ -665,12 +665,12 @@ namespace ObleLin
 			else
 			{
 				ConfInfo.StartTime = timeInput.SelectedTime;
-				int durtion = this.hourInput.SelectedNumber * 60 + this.minInput.SelectedNumber;
+				int duration = this.hourInput.SelectedNumber * 60 + this.minInput.SelectedNumber;
 				// EndTime is recomputed only when the picked length differs from the current
 				// Duration. Example: start 09:00 with 1 h 30 gives EndTime 10:30.
-				if (ConfInfo.Duration.TotalMinutes != durtion)
+				if (ConfInfo.Duration.TotalMinutes != duration)
 				{
-					ConfInfo.EndTime = ConfInfo.StartTime.Add(TimeSpan.FromMinutes(durtion));
+					ConfInfo.EndTime = ConfInfo.StartTime.Add(TimeSpan.FromMinutes(duration));
 				}
 				// The past-time check applies only when Immediately is 0. Immediate meetings may
 				// start before now.
@@ -716,14 +716,14 @@ namespace ObleLin
 
 					if (ConfInfo != null)
 					{
-						// Video options left at 0 are sent as 2.
+						// Video options left at 0 are sent as No.
 						if (ConfInfo.OptionVideoHost == 0)
 						{
-							ConfInfo.OptionVideoHost = 2;
+							ConfInfo.OptionVideoHost = (int)OptionVideoHostStatus.No;
 						}
 						if (ConfInfo.OptionVideoParticipants == 0)
 						{
-							ConfInfo.OptionVideoParticipants = 2;
+							ConfInfo.OptionVideoParticipants = (int)OptionVideoParticipantsStatus.No;
 						}
 					}
 
@@ -749,14 +749,14 @@ namespace ObleLin
 						case AppointmentControlStatus.AddNew:
 							if (App.AccountType == AccountType.Shared)
 							{
-								object recommendedReults = null;
+								object recommendedResults = null;
 								// When a shared booking fails and the service offers other slots,
 								// the slots are converted to local time, handed to the main
 								// window, and the method returns without a failure message.
-								result = App.ConferenceService.ShareUserconfReservation(ConfInfo, ref newMeetingNumber, out msg, ref recommendedReults);
-								if (recommendedReults != null && !result)
+								result = App.ConferenceService.ShareUserconfReservation(ConfInfo, ref newMeetingNumber, out msg, ref recommendedResults);
+								if (recommendedResults != null && !result)
 								{
-									var items = (List<RecommendedTimeItem>)recommendedReults;
+									var items = (List<RecommendedTimeItem>)recommendedResults;
 									items = items.Select(a =>
 									{
 										a.StartTime = a.StartTime.ToLocalTime();
@@ -957,9 +957,9 @@ namespace ObleLin
 		private void meetingRoomList_PageChanged(List<Appointment> appointmentList)
 		{
 			List<Appointment> userAppointments = GetAppointmentListForCurrentUser(this.meetingCalendar.SelectedDate);
-			var dicAppionts = from a in userAppointments
+			var appointmentsByDay = from a in userAppointments
 							  group a by a.StartTime.Date;
-			this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(dicAppionts.Select(g => g.Key));
+			this.meetingCalendar.AppointmentDates = new ObservableCollection<DateTime>(appointmentsByDay.Select(g => g.Key));
 			SetMeetingRoomListStartTime();
 			MainWindow main = this.Tag as MainWindow;
 			if (main != null)
@@ -1023,13 +1023,13 @@ namespace ObleLin
 			if (App.AccountType == AccountType.Shared)
 			{
 				confParticipantGrid.Visibility = Visibility.Visible;
-				immediatelGrid.Visibility = Visibility.Visible;
+				immediatelyGrid.Visibility = Visibility.Visible;
 				SetConfParticipantNum();
 			}
 			else if (App.AccountType == AccountType.Exclusive)
 			{
 				confParticipantGrid.Visibility = Visibility.Collapsed;
-				immediatelGrid.Visibility = Visibility.Collapsed;
+				immediatelyGrid.Visibility = Visibility.Collapsed;
 			}
 
 			ResetDetailsUI();
@@ -1088,13 +1088,13 @@ namespace ObleLin
 		private void optionImmediately_Checked(object sender, RoutedEventArgs e)
 		{
 			// Immediate meetings hide the date and time row.
-			textBlock1.Visibility = Visibility.Collapsed;
+			startTimeLabel.Visibility = Visibility.Collapsed;
 			selectDateNameGrid.Visibility = Visibility.Collapsed;
 		}
 
 		private void optionImmediately_Unchecked(object sender, RoutedEventArgs e)
 		{
-			textBlock1.Visibility = Visibility.Visible;
+			startTimeLabel.Visibility = Visibility.Visible;
 			selectDateNameGrid.Visibility = Visibility.Visible;
 		}
 
@@ -1113,9 +1113,9 @@ namespace ObleLin
 		/// The duration is given in minutes, for example 90 shows as 1 h 30. The Immediately option
 		/// is unchecked so the date row is visible.
 		/// </summary>
-		public void SetRecommandTime(DateTime startTime, int durtion)
+		public void SetRecommendedTime(DateTime startTime, int duration)
 		{
-			TimeSpan sp = TimeSpan.FromMinutes(durtion);
+			TimeSpan sp = TimeSpan.FromMinutes(duration);
 			this.optionImmediately.IsChecked = false;
 			this.SelectedDate = startTime;
 			this.timeInput.SetTime(startTime);

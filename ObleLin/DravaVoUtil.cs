@@ -23,8 +23,7 @@ namespace ObleLin
                 dt = theTime.HasValue ? theTime.Value : DateTime.Now;
             // Every "${startTime}" placeholder is replaced, using the current culture's default
             // date format.
-            string realContent = sourceContent.Replace("${startTime}", dt.ToString());
-            return realContent;
+            return sourceContent.Replace("${startTime}", dt.ToString());
         }
         public static string GetUpdatingMessage(CheckingVerstionResult updatingInfo)
         {
@@ -49,20 +48,13 @@ namespace ObleLin
         /// </summary>
         public static string RemoveJoinUrl(string source, string joinUrl)
         {
-            try
-            {
-                // The "\n\n" pass runs first; the "\r\n\r\n" pattern only matches where that pass
-                // left a matching line, since "." stops at "\n" but not at "\r".
-                Regex rgx = new Regex("\n\n.+:\\s(http|https)://.+");
-                string s = rgx.Replace(source, "");
-                rgx = new Regex("\r\n\r\n.+:\\s(http|https)://.+");
-                s = rgx.Replace(s, "");
-                return s;
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // The "\n\n" pass runs first; the "\r\n\r\n" pattern only matches where that pass
+            // left a matching line, since "." stops at "\n" but not at "\r".
+            Regex rgx = new Regex("\n\n.+:\\s(http|https)://.+");
+            string s = rgx.Replace(source, "");
+            rgx = new Regex("\r\n\r\n.+:\\s(http|https)://.+");
+            s = rgx.Replace(s, "");
+            return s;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ObleLin
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             string userName, password, joinName;
-            App.LoginService.GetRemeberedUserNameAndPWD(out userName, out password);
+            App.LoginService.GetRememberedUserNameAndPWD(out userName, out password);
             txtUserName.Text = string.IsNullOrEmpty(userName) ? App.LoginService.GetLastSuccessStoredUserName() : userName;
             if (!string.IsNullOrEmpty(password))
             {
@@ -37,7 +37,7 @@ namespace ObleLin
                 cbxRememberMe.IsChecked = true;
             }
             cbxAutoLogin.IsChecked = App.LoginService.GetAutoLoginStatus();
-            App.LoginService.GetRemeberedJoinMeetingName(out joinName);
+            App.LoginService.GetRememberedJoinMeetingName(out joinName);
             txtJoinName.Text = joinName;
             cbxMeetingNumber.ItemsSource = App.ConferenceService.GetHistoryConferenceIDs(null);
             cbxMeetingNumber.Text = App.ConferenceService.GetLastSuccessStoredConferenceID();

@@ -33,7 +33,7 @@ namespace ObleLin
         DeleteOperationType deleteOperationType;
         string deleteTarget;
 
-        public event Action DelVideoFileFinsihed;
+        public event Action DelVideoFileFinished;
 
         public MainWindow()
         {
@@ -232,7 +232,7 @@ namespace ObleLin
             else
             {
                 App.RecordService.DeleteRecord(deleteTarget);
-                DelVideoFileFinsihed?.Invoke();
+                DelVideoFileFinished?.Invoke();
             }
         }
 
@@ -354,7 +354,7 @@ namespace ObleLin
             if (item == null)
                 return;
             recommendPanel.Visibility = Visibility.Collapsed;
-            appointmentControl.SetRecommandTime(item.StartTime, item.Duration);
+            appointmentControl.SetRecommendedTime(item.StartTime, item.Duration);
         }
 
         private void recommendCancelBtn_Click(object sender, RoutedEventArgs e)

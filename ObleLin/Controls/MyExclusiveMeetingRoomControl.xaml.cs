@@ -58,10 +58,10 @@ namespace ObleLin.Controls
             txtMN.Text = App.NickName + this.FindResource("appointment_defaultMeetingName").ToString();
 
             hostVideo.IsChecked = ConfModel.OptionVideoHost;
-            video.IsChecked = ConfModel.OptionVideoParticipants;
+            participantVideo.IsChecked = ConfModel.OptionVideoParticipants;
             beforeHost.IsChecked = ConfModel.OptionJbh;
 
-            App.QuickStartBtn = button;
+            App.QuickStartBtn = quickStartBtn;
         }
 
         private void PopulateInfo()
@@ -70,7 +70,7 @@ namespace ObleLin.Controls
             // into false.
             ConfModel.OptionJbh = beforeHost.IsChecked == true;
             ConfModel.OptionVideoHost = hostVideo.IsChecked == true;
-            ConfModel.OptionVideoParticipants = video.IsChecked == true;
+            ConfModel.OptionVideoParticipants = participantVideo.IsChecked == true;
 
             // The placeholder text sits in the box when no password was typed, so it must map to
             // an empty host key rather than being saved as one.
@@ -82,7 +82,7 @@ namespace ObleLin.Controls
 
         #region Button Event
 
-        private void button_Click(object sender, RoutedEventArgs e)
+        private void quickStartBtn_Click(object sender, RoutedEventArgs e)
         {
             MainWindow mainWindow = this.Tag as MainWindow;
             mainWindow.ShowLoadingBox();
@@ -143,7 +143,6 @@ namespace ObleLin.Controls
         }
         private void PasteHandler(object sender, DataObjectPastingEventArgs e)
         {
-            TextBox textBox = sender as TextBox;
             bool isText = false;
             if (e.DataObject.GetDataPresent(typeof(string)))
             {

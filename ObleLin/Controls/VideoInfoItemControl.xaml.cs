@@ -14,8 +14,8 @@ namespace ObleLin.Controls
     {
         public static readonly DependencyProperty FileNameProperty =
            DependencyProperty.Register("FileName", typeof(string), typeof(VideoInfoItemControl), new PropertyMetadata(""));
-        public static readonly DependencyProperty CreatDateTimeProperty =
-           DependencyProperty.Register("CreatDateTime", typeof(string), typeof(VideoInfoItemControl), new PropertyMetadata(""));
+        public static readonly DependencyProperty CreateDateTimeProperty =
+           DependencyProperty.Register("CreateDateTime", typeof(string), typeof(VideoInfoItemControl), new PropertyMetadata(""));
         public static readonly DependencyProperty MeetingIdProperty =
            DependencyProperty.Register("MeetingId", typeof(string), typeof(VideoInfoItemControl), new PropertyMetadata(""));
         public static readonly DependencyProperty FullNameProperty =
@@ -52,10 +52,10 @@ namespace ObleLin.Controls
             get { return (string)GetValue(FileNameProperty); }
             set { SetValue(FileNameProperty, value); }
         }
-        public string CreatDateTime
+        public string CreateDateTime
         {
-            get { return (string)GetValue(CreatDateTimeProperty); }
-            set { SetValue(CreatDateTimeProperty, value); }
+            get { return (string)GetValue(CreateDateTimeProperty); }
+            set { SetValue(CreateDateTimeProperty, value); }
         }
         public string MeetingId
         {
@@ -101,7 +101,7 @@ namespace ObleLin.Controls
         /// Attached to a left-button release on the "..." panel; StaysOpen is False, so an outside
         /// click closes the menu.
         /// </summary>
-        private void Border_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
+        private void moreButtonPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             contextMenuPopup.IsOpen = true;
         }
@@ -116,7 +116,7 @@ namespace ObleLin.Controls
         /// Wired as Button.Click on the popup's panel, so OriginalSource is the clicked menu
         /// button. The loading box is shown for every click and hidden once at the end.
         /// </summary>
-        private void ContextMenuItemControl_MouseLeftButtonUp(object sender, RoutedEventArgs e)
+        private void contextMenuButton_Click(object sender, RoutedEventArgs e)
         {
             MainWindow.ShowLoadingBox();
             if (e.OriginalSource is Button item)
@@ -140,8 +140,7 @@ namespace ObleLin.Controls
                         break;
                     case "soundOnly":
                         // A false result is reported as a missing file.
-                        var b = App.RecordService.PlayVoice(FullName);
-                        if (!b)
+                        if (!App.RecordService.PlayVoice(FullName))
                         {
                             contextMenuPopup.IsOpen = false;
                             this.MainWindow.ShowMessageBox(this.FindResource("videoList_fileNotFound").ToString(), "");
@@ -160,8 +159,7 @@ namespace ObleLin.Controls
         private void userControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // A false result means the file could not be played and is reported as not found.
-            var b = App.RecordService.PlayVideo(FullName);
-            if (!b)
+            if (!App.RecordService.PlayVideo(FullName))
             {
                 this.MainWindow.ShowMessageBox(this.FindResource("videoList_fileNotFound").ToString(), "");
             }

@@ -116,9 +116,9 @@ namespace ObleLin.Controls
                 if (theMinPara.Length == 1)
                     theMinPara = "0" + theMinPara;
 
-                var theDatePara = theSelectedTime.Month.ToString();
-                if (theDatePara.Length == 1)
-                    theDatePara = "0" + theDatePara;
+                var theMonthPara = theSelectedTime.Month.ToString();
+                if (theMonthPara.Length == 1)
+                    theMonthPara = "0" + theMonthPara;
 
                 var theDayPara = theSelectedTime.Day.ToString();
                 if (theDayPara.Length == 1)
@@ -128,7 +128,7 @@ namespace ObleLin.Controls
 
                 // Builds e.g. "2024-03-05 09:07" from a stored date and the boxes "9" and "7";
                 // single digits are padded first so the "yyyy-MM-dd HH:mm" pattern can match.
-                string theTimeStr = theSelectedTime.Year.ToString() + "-"+theDatePara+"-"+theDayPara+ " " + theHourPara + ":" + theMinPara;
+                string theTimeStr = theSelectedTime.Year.ToString() + "-"+theMonthPara+"-"+theDayPara+ " " + theHourPara + ":" + theMinPara;
                 // If the text does not parse (an empty box, or an hour such as "25"), the stored
                 // value is kept, so stepping and listeners go on from the last valid time.
                 DateTime theParsedTime;

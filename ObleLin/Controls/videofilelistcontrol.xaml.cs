@@ -33,8 +33,8 @@ namespace ObleLin.Controls
             this.videoInfoContainer.Children.Clear();
             // Unsubscribing before subscribing keeps a single handler when Init runs again, which
             // it does after each deletion.
-            mainWindow.DelVideoFileFinsihed -= MainWindow_DelVideoFileFinsihed;
-            mainWindow.DelVideoFileFinsihed += MainWindow_DelVideoFileFinsihed;
+            mainWindow.DelVideoFileFinished -= MainWindow_DelVideoFileFinished;
+            mainWindow.DelVideoFileFinished += MainWindow_DelVideoFileFinished;
 
             // Records are sorted by time and grouped by calendar date: a new day header starts
             // whenever the date differs from the one before.
@@ -59,7 +59,7 @@ namespace ObleLin.Controls
                         FileName = item.RecordName,
                         FullName = item.RecordPath,
                         TimeDescription = item.RecordTime,
-                        CreatDateTime = item.CreateTime,
+                        CreateDateTime = item.CreateTime,
                         MeetingId=item.MeetingId,
                         MainWindow = this.mainWindow
                     };
@@ -76,7 +76,7 @@ namespace ObleLin.Controls
             }
         }
 
-        private void MainWindow_DelVideoFileFinsihed()
+        private void MainWindow_DelVideoFileFinished()
         {
             // Reloading rebuilds every row from the record service, with the loading box shown
             // while it runs.

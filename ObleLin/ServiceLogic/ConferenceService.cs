@@ -125,12 +125,12 @@ namespace ObleLin.ServiceLogic
             {
 
                 Meeting.SharedInstance.JoinMeeting(userName, conferenceID, "", "", password, onMeetingEnd);
-                App.LoginService.RemeberJoinName(userName);
+                App.LoginService.RememberJoinName(userName);
             }
             else
             { 
                 Meeting.SharedInstance.JoinMeeting(userName, conferenceID, "", "", password, onMeetingEnd);
-                App.LoginService.RemeberJoinName(userName);
+                App.LoginService.RememberJoinName(userName);
             }
             // Recorded after the join call returns, whether or not the join later succeeds.
             SaveHistoryMeetingID(conferenceID);
@@ -612,7 +612,6 @@ namespace ObleLin.ServiceLogic
                     Language = ObleLin.Properties.Settings.Default.Culture.StartsWith("en") ? "en" : "zh"
                 };
 
-                var j = theQueryRequestData.Token;
                 var responseData = app.NewPostData(theQueryRequestData);
                 if(responseData.HandleResult())
                 {

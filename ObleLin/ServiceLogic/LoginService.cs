@@ -34,7 +34,7 @@ namespace ObleLin.ServiceLogic
             return Properties.Settings.Default.AutoLogin;
         }
 
-        public void GetRemeberedUserNameAndPWD(out string userName, out string password)
+        public void GetRememberedUserNameAndPWD(out string userName, out string password)
         {
             // The stored password is unprotected here; plain-text values are passed through by
             // UnprotectPassword.
@@ -42,7 +42,7 @@ namespace ObleLin.ServiceLogic
             userName = Properties.Settings.Default.StoredUserName;
         }
 
-		public void GetRemeberedJoinMeetingName(out string joinMeetingName)
+		public void GetRememberedJoinMeetingName(out string joinMeetingName)
 		{
 			joinMeetingName = Properties.Settings.Default.JoinMeetingName;
 		}
@@ -51,7 +51,7 @@ namespace ObleLin.ServiceLogic
 		{
 			if (!string.IsNullOrEmpty(joinName))
 			{
-				this.RemeberJoinName(joinName);
+				this.RememberJoinName(joinName);
 			}
 		}
 
@@ -72,11 +72,11 @@ namespace ObleLin.ServiceLogic
             // Auto-login implies remembering the credentials, because it needs a stored password.
             if (rememberMe | autoLogin)
             {
-                RemeberMe(userName, password);
+                RememberMe(userName, password);
             }
             else
             {
-                CancelRemeberMe();
+                CancelRememberMe();
             }
 
             App.PrivateRoomID = data.PersonalRoom;
@@ -131,12 +131,6 @@ namespace ObleLin.ServiceLogic
                 // stored one above only when remembering applies.
                 model.LoginPass = password;
 
-                Dictionary<string, string> data = new Dictionary<string, string>()
-                {
-                    {"loginName", model.LoginName},
-                    {"loginPass", model.LoginPass}
-                };
-
                 var response = loginService.NewPostData(model);
                 // Status 301 means the account has expired; it throws before success is checked.
                 if (response.Status.Equals("301"))//账号过期直接抛出异常
@@ -146,7 +140,7 @@ namespace ObleLin.ServiceLogic
                 if (response.Data != null)
                     App.IsSupportCreateNewUser =
                         response.Data.IsSupportCreateNewUser; //  这个取到的结果也不用存储，全局配置即可
-                resultStatus = response.Status.ToString();
+                resultStatus = response.Status;
                 // Success depends on the message "success", not on the status code.
                 var returnValue = response != null && response.Message == "success";
                 if (returnValue)
@@ -163,7 +157,7 @@ namespace ObleLin.ServiceLogic
 						//错误提示
 						showWrongEnterAlert = true;
                     }
-                    CancelRemeberMe();
+                    CancelRememberMe();
                     Properties.Settings.Default.AutoLogin = false;
                     Properties.Settings.Default.Save();
                 }
@@ -180,12 +174,6 @@ namespace ObleLin.ServiceLogic
                 {
                     MeetingNumber = meetingNumber
                 };
-                Dictionary<string, string> data = new Dictionary<string, string>()
-                {
-                    {"meetingNumber", model.MeetingNumber},
-                    {"token", model.Token},
-                    {"timeStamp", model.TimeStamp}
-                };
 
                 var response = loginService.NewPostData(model);
                 // This endpoint signals success with status "100", unlike Login.
@@ -196,7 +184,7 @@ namespace ObleLin.ServiceLogic
             }
         }
 
-        void RemeberMe(string userName, string passwordAsHash)
+        void RememberMe(string userName, string passwordAsHash)
         {
             Properties.Settings.Default.StoredPwd = ProtectPassword(passwordAsHash);
             Properties.Settings.Default.StoredUserName = userName;
@@ -234,13 +222,13 @@ namespace ObleLin.ServiceLogic
             }
         }
 
-		public void RemeberJoinName(string joinName)
+		public void RememberJoinName(string joinName)
 		{
 			Properties.Settings.Default.JoinMeetingName = joinName;
 			Properties.Settings.Default.Save();
 		}
 
-		void CancelRemeberMe()
+		void CancelRememberMe()
         {
             Properties.Settings.Default.StoredPwd = "";
             Properties.Settings.Default.StoredUserName = "";
@@ -290,18 +278,13 @@ namespace ObleLin.ServiceLogic
 						MeetingNumber = "",
 						Language = Properties.Settings.Default.Culture.StartsWith("en") ? "en" : "zh"
 					};
-                    var token = model.Token;
-					var response = loginService.NewPostData(model);
+					loginService.NewPostData(model);
 
 				}
 			}
 			catch (DravaVoProxyServerException)
 			{
 				return false;                             
-			}
-			catch (Exception)
-			{
-				throw;
 			}
 			return true;
 		}

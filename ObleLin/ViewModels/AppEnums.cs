@@ -1,5 +1,3 @@
-using ObleLin.ViewModels;
-
 namespace ObleLin.ViewModels
 {
 	/// <summary>
