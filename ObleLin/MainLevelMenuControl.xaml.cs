@@ -1,4 +1,3 @@
-using ObleLin.Models.Response;
 using ObleLin.ViewModels;
 using System;
 using System.Windows;
@@ -106,7 +105,6 @@ namespace ObleLin
             set
             {
                 SetValue(ParentMenuSelectedItemIndexProperty, value);
-                LoginDataModel userInfo = new LoginDataModel();
 
                 bool isOpsRole = false;
                 if (!isOpsRole)

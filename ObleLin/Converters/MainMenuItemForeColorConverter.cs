@@ -22,12 +22,12 @@ namespace ObleLin.Converters
 					// Every known level and state yields the same grey (67,67,67), so the active
 					// flag has no visible effect here.
 					case MenuItemType.FirstLevel:
-						return new SolidColorBrush(Color.FromRgb(byte.Parse("67"), byte.Parse("67"), byte.Parse("67")));
+						return new SolidColorBrush(Color.FromRgb(67, 67, 67));
 					case MenuItemType.SecondLevel:
 						if (isActive)
-							return new SolidColorBrush(Color.FromRgb(byte.Parse("67"), byte.Parse("67"), byte.Parse("67")));
+							return new SolidColorBrush(Color.FromRgb(67, 67, 67));
 						else
-							return new SolidColorBrush(Color.FromRgb(byte.Parse("67"), byte.Parse("67"), byte.Parse("67")));
+							return new SolidColorBrush(Color.FromRgb(67, 67, 67));
 					// Unknown levels return null.
 					default:
 						break;

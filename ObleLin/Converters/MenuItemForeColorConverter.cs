@@ -20,15 +20,15 @@ namespace ObleLin.Converters
 					case MenuItemType.FirstLevel:
 						// First-level items stay white and only change alpha: 255 opaque when
 						// active, 76 (about 30%) when inactive.
-						byte opcatity = isActive ? byte.Parse("255") : byte.Parse("76");
-						return new SolidColorBrush(Color.FromArgb(opcatity, byte.Parse("255"), byte.Parse("255"), byte.Parse("255")));
+						byte opacity = isActive ? (byte)255 : (byte)76;
+						return new SolidColorBrush(Color.FromArgb(opacity, 255, 255, 255));
 					case MenuItemType.SecondLevel:
 						// Second-level items are teal (50,185,175) when active and dark grey
 						// (54,54,54) when inactive.
 						if (isActive)
-							return new SolidColorBrush(Color.FromArgb(byte.Parse("255"), byte.Parse("50"), byte.Parse("185"), byte.Parse("175")));
+							return new SolidColorBrush(Color.FromArgb(255, 50, 185, 175));
 						else
-							return new SolidColorBrush(Color.FromArgb(byte.Parse("255"), byte.Parse("54"), byte.Parse("54"), byte.Parse("54")));
+							return new SolidColorBrush(Color.FromArgb(255, 54, 54, 54));
 					// Unknown levels return null, leaving the foreground unset.
 					default:
 						break;
