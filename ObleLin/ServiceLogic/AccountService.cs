@@ -17,7 +17,7 @@ namespace ObleLin.ServiceLogic
         /// </summary>
         public bool ModifyConfRoom(ZSConfModel confModel)
         {
-            using (var app = new BaseService<ResultWithData<DataModel>>(APIList.ZSConfModify))
+            using (var service = new BaseService<ResultWithData<DataModel>>(APIList.ZSConfModify))
             {
                 var theQueryRequestData = new ZSConfModel(App.UserName, App.Password)
                 {
@@ -27,7 +27,7 @@ namespace ObleLin.ServiceLogic
                     OptionVideoParticipants = confModel.OptionVideoParticipants,
                     HostKey = confModel.HostKey
                 };
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 return responseData.HandleResult();
             }
         }

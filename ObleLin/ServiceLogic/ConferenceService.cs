@@ -239,7 +239,7 @@ namespace ObleLin.ServiceLogic
         /// <returns></returns>
         public List<MeetingDataModel> GetConfsByLoginNameAndTime(DateTime startTime,DateTime endTime)
         {
-            using (var app = new BaseService<ResultWithListData<MeetingDataModel>>("appapi/getConfsByLoginNameAndTime"))
+            using (var service = new BaseService<ResultWithListData<MeetingDataModel>>("appapi/getConfsByLoginNameAndTime"))
             {
                 var theQueryRequestData = new QueryConfsModel(App.UserName, App.Password);
                 // The server works in UTC at minute precision. Results are converted back to local
@@ -247,7 +247,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.StartTime = startTime.ToUniversalTime().ToString("yyyy-MM-dd HH:mm");
                 theQueryRequestData.EndTime = endTime.ToUniversalTime().ToString("yyyy-MM-dd HH:mm");
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     foreach (var data in responseData.Data)
@@ -268,7 +268,7 @@ namespace ObleLin.ServiceLogic
         /// <returns></returns>
         public List<MeetingDataModel> GetRoomConfs(DateTime startDate)
         {
-            using (var app = new BaseService<ResultWithListData<MeetingDataModel>>("appapi/getConfsByLoginNameAndTime"))
+            using (var service = new BaseService<ResultWithListData<MeetingDataModel>>("appapi/getConfsByLoginNameAndTime"))
             {
                 var theQueryRequestData = new QueryConfsModel(App.UserName,App.Password);
                 // The date is converted to UTC first, then truncated to midnight. The window
@@ -277,7 +277,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.StartTime = startDate.Date.ToString("yyyy-MM-dd HH:mm:ss");
                 theQueryRequestData.EndTime = startDate.Date.AddDays(2).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss");
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     
@@ -294,7 +294,7 @@ namespace ObleLin.ServiceLogic
                 
         public List<MeetingBasicDataModel> GetRoomConfs(string roomId, DateTime startDate)
         {
-            using (var app = new BaseService<ResultWithData<RoomMeetingListDataModel>>("appapi/getConfsByRoomId"))
+            using (var service = new BaseService<ResultWithData<RoomMeetingListDataModel>>("appapi/getConfsByRoomId"))
             {
                 var theQueryRequestData = new QueryConfsByRoomIDModel(App.UserName, App.Password);
                 theQueryRequestData.RoomId = roomId;
@@ -302,7 +302,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.StartTime = startDate.Date.ToString("yyyy-MM-dd HH:mm:ss");
                 theQueryRequestData.EndTime = startDate.Date.AddDays(2).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss");
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     foreach (var data in responseData.Data.Confs)
@@ -318,7 +318,7 @@ namespace ObleLin.ServiceLogic
                 
         public RoomBasicDataModel GetRoomDetails(string roomId)
         {
-            using (var app = new BaseService<ResultWithData<RoomMeetingListDataModel>>("appapi/getConfsByRoomId"))
+            using (var service = new BaseService<ResultWithData<RoomMeetingListDataModel>>("appapi/getConfsByRoomId"))
             {
                 var theQueryRequestData = new QueryConfsByRoomIDModel(App.UserName, App.Password);
                 theQueryRequestData.RoomId = roomId;
@@ -328,7 +328,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.StartTime = now.Date.ToString("yyyy-MM-dd HH:mm:ss");
                 theQueryRequestData.EndTime = now.Date.AddDays(2).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss");
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     foreach (var data in responseData.Data.Confs)
@@ -344,7 +344,7 @@ namespace ObleLin.ServiceLogic
         
         public ResultWithListPagerData<RoomBasicMeetingListDataModel> GetRoomsAndConfs(DateTime theStartTime, DateTime expectedTime, int duration, int pageIndex, int pageSize, int numberParticipant = 0)
         {
-            using (var app = new BaseService<ResultWithListPagerData<RoomBasicMeetingListDataModel>>("appapi/getRoomsAndConfs"))
+            using (var service = new BaseService<ResultWithListPagerData<RoomBasicMeetingListDataModel>>("appapi/getRoomsAndConfs"))
             {
                 var theQueryRequestData = new QueryRoomsWithConfsModel(App.UserName, App.Password);
                 var now = DateTime.Now;
@@ -381,7 +381,7 @@ namespace ObleLin.ServiceLogic
                     theQueryRequestData.NumberParticipant = numberParticipant.ToString();
                 }
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     foreach (var data in responseData.Data)
@@ -418,10 +418,10 @@ namespace ObleLin.ServiceLogic
         
         public RoomNumParties GetRoomNumParties()
         {
-            using (var app = new BaseService<ResultWithData<RoomNumParties>>("appapi/getRoomNumParties"))
+            using (var service = new BaseService<ResultWithData<RoomNumParties>>("appapi/getRoomNumParties"))
             {
                 var theQueryRequestData = new BaseTokenDataModel(App.UserName, App.Password);
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
                     return responseData.Data;
@@ -433,12 +433,12 @@ namespace ObleLin.ServiceLogic
         
         public int CreateRoom(int roomParties)
         {
-            using (var app = new BaseService<ResultWithData<RoomLightBasicDataModel>>("appapi/creatRoom"))
+            using (var service = new BaseService<ResultWithData<RoomLightBasicDataModel>>("appapi/creatRoom"))
             {
                 var theQueryRequestData = new CreateRoomModel(App.UserName, App.Password);
                 theQueryRequestData.RoomParties = roomParties;
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
 
                 if (responseData.HandleResult() && responseData.Data != null)
                 {
@@ -458,7 +458,7 @@ namespace ObleLin.ServiceLogic
         /// <returns>是否预约成功</returns>
         public bool ShareUserconfReservation(AppointmentDetails info, ref string meetingNumber, out string errorInfo, ref object obj)
         {
-            using (var app = new BaseService<ResultWithData<ConfigDataModel>>("appapi/shareUserconfReservation"))
+            using (var service = new BaseService<ResultWithData<ConfigDataModel>>("appapi/shareUserconfReservation"))
             {
                 var theQueryRequestData = new ShareUserConfReservationModel(App.UserName, App.Password);
                 theQueryRequestData.ConfName = info.ConfName;
@@ -475,16 +475,16 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.confNumParties = info.ConfNumParties;
                 theQueryRequestData.Immediately = info.Immediately;
 
-                var dataString = app.NewPostDataToString(theQueryRequestData);
+                var dataString = service.NewPostDataToString(theQueryRequestData);
 
                 //如果session之星出错，就会返回{ "markedResult":{ "markedStatus":2,"status":"110"} }，这样会无法解析，全部会返回null
-                var responseData = app.NewPostDataToEntity<ResultWithData<ConfigDataModel>>(dataString);
+                var responseData = service.NewPostDataToEntity<ResultWithData<ConfigDataModel>>(dataString);
                 // A session error response has a different shape and deserializes to null. The
                 // same response text is then parsed as a list of recommended times, returned
                 // through obj, and reported as error "101".
                 if (responseData == null)
                 {
-                    var responseDataError = app.NewPostDataToEntity<NewBaseResultWithData<List<RecommendedTimeItem>>>(dataString);
+                    var responseDataError = service.NewPostDataToEntity<NewBaseResultWithData<List<RecommendedTimeItem>>>(dataString);
                     obj = responseDataError.Data;
                     errorInfo = "101";
                     return false;
@@ -514,7 +514,7 @@ namespace ObleLin.ServiceLogic
         /// <returns>是否预约成功</returns>
         public bool ConfReservation(AppointmentDetails info, ref string meetingNumber, out string errorNumber)
         {
-            using (var app = new BaseService<ResultWithData<ConfigDataModel>>("appapi/confReservation"))
+            using (var service = new BaseService<ResultWithData<ConfigDataModel>>("appapi/confReservation"))
             {
                 var theQueryRequestData = new ConfReservationModel(App.UserName, App.Password);
                 theQueryRequestData.ConfName = info.ConfName;
@@ -526,7 +526,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.OptionVideoHost = info.OptionVideoHost;
                 theQueryRequestData.OptionVideoParticipants = info.OptionVideoParticipants;
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 // errorNumber holds the server status even on failure. meetingNumber is left
                 // unchanged unless the booking succeeds.
                 errorNumber = responseData.Status;
@@ -546,12 +546,12 @@ namespace ObleLin.ServiceLogic
         /// <returns>取消是否成功</returns>
         public string CancelConf(string meetingNumber)
         {
-            using (var app = new BaseService<ResultWithData<DataModel>>("appapi/cancelConf"))
+            using (var service = new BaseService<ResultWithData<DataModel>>("appapi/cancelConf"))
             {
                 var theQueryRequestData = new QueryConfModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = meetingNumber;
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 // The status string is returned to the caller whatever the result.
                 responseData.HandleResult();
                 return responseData.Status;
@@ -565,12 +565,12 @@ namespace ObleLin.ServiceLogic
         /// <returns></returns>
         public ConfigDataModel GetConfBymeetingNumber(string meetingRoom)
         {
-            using (var app = new BaseService<ResultWithData<ConfigDataModel>>("appapi/getConfBymeetingNumber"))
+            using (var service = new BaseService<ResultWithData<ConfigDataModel>>("appapi/getConfBymeetingNumber"))
             {
                 var theQueryRequestData = new QueryConfModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = meetingRoom;
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 // On success the start time is converted to local time in place. Any failure
                 // yields null, which StartConference treats as "do not start".
                 if(responseData.HandleResult())
@@ -591,11 +591,11 @@ namespace ObleLin.ServiceLogic
         /// <returns></returns>
         public ExclusiveConfigDataModel ExclusiveConfigDataModelGetConfBymeetingNumber(string meetingRoom)
         {
-            using (var app = new BaseService<ResultWithData<ExclusiveConfigDataModel>>("appapi/getConfBymeetingNumber"))
+            using (var service = new BaseService<ResultWithData<ExclusiveConfigDataModel>>("appapi/getConfBymeetingNumber"))
             {
                 var theQueryRequestData = new QueryConfModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = meetingRoom;
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 // The result is not checked with HandleResult, so a failed lookup returns whatever
                 // Data holds, possibly null.
                 return responseData.Data;
@@ -604,7 +604,7 @@ namespace ObleLin.ServiceLogic
         
         public MeetingWithoutLoginModel GetConfByMeetingNumberWithoutLogin(string meetingNumber)
         {
-            using (var app = new BaseService<ResultWithData<MeetingWithoutLoginModel>>("appapi/getEmailInfoandAccountAbility"))
+            using (var service = new BaseService<ResultWithData<MeetingWithoutLoginModel>>("appapi/getEmailInfoandAccountAbility"))
             {
                 var theQueryRequestData = new NewQueryConfWithoutLoginModel()
                 {
@@ -612,7 +612,7 @@ namespace ObleLin.ServiceLogic
                     Language = ObleLin.Properties.Settings.Default.Culture.StartsWith("en") ? "en" : "zh"
                 };
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 if(responseData.HandleResult())
                 {
                     return responseData.Data;
@@ -634,7 +634,7 @@ namespace ObleLin.ServiceLogic
         /// <returns></returns>
         public bool ConfModify(AppointmentDetails info)
         {
-            using (var app = new BaseService<ResultWithData<MeetingNumberBasicDataModel>>("appapi/confModify"))
+            using (var service = new BaseService<ResultWithData<MeetingNumberBasicDataModel>>("appapi/confModify"))
             {
                 var theQueryRequestData = new ConfModifyModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = info.MeetingNumber;
@@ -646,7 +646,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.OptionJbh = info.OptionJbh.ToString();
                 theQueryRequestData.OptionVideoHost = info.OptionVideoHost.ToString();
                 theQueryRequestData.OptionVideoParticipants = info.OptionVideoParticipants.ToString();
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 return responseData.HandleResult();
             }
         }
@@ -660,7 +660,7 @@ namespace ObleLin.ServiceLogic
         {
             // The shared variant never sets start time or duration, so only the name, host key and
             // options are changed.
-            using (var app = new BaseService<ResultWithData<MeetingNumberBasicDataModel>>("appapi/shareconfModify"))
+            using (var service = new BaseService<ResultWithData<MeetingNumberBasicDataModel>>("appapi/shareconfModify"))
             {
                 var theQueryRequestData = new ConfModifyModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = info.MeetingNumber;
@@ -669,7 +669,7 @@ namespace ObleLin.ServiceLogic
                 theQueryRequestData.OptionJbh = info.OptionJbh.ToString();
                 theQueryRequestData.OptionVideoHost = info.OptionVideoHost.ToString();
                 theQueryRequestData.OptionVideoParticipants = info.OptionVideoParticipants.ToString();
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 return responseData.HandleResult();
             }
         }
@@ -681,13 +681,13 @@ namespace ObleLin.ServiceLogic
         /// <param name="meetingNum">The meeting number.</param>
         public string SMSInfo(string meetingNum,string language)
         {
-            using (var app = new BaseService<ResultWithData<ContentModel>>("appapi/getSMSInfo"))
+            using (var service = new BaseService<ResultWithData<ContentModel>>("appapi/getSMSInfo"))
             {
                 var theQueryRequestData = new QuerySMSInfoModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = meetingNum;
                 theQueryRequestData.Language = language;
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult())
                 {                    
                     return FormatEmailContent(responseData.Data.StartTime, responseData.Data.Content);
@@ -703,7 +703,7 @@ namespace ObleLin.ServiceLogic
         /// <param name="meetingNum">The meeting number.</param>
         public bool SendMSM(string meetingNum, string language, ConfStatus confStatus, List<string> phoneNumberList)
         {
-            using (var app = new BaseService<ResultWithData<ResultMessageModel>>("appapi/sendMSM"))
+            using (var service = new BaseService<ResultWithData<ResultMessageModel>>("appapi/sendMSM"))
             {
                 var theQueryRequestData = new SendSMSModel(App.UserName, App.Password);
                 theQueryRequestData.Language = language;
@@ -716,7 +716,7 @@ namespace ObleLin.ServiceLogic
                 // Phone numbers are sent comma-separated. An empty list sends an empty string.
                 theQueryRequestData.PhoneNumbers = string.Join(",", phoneNumberList);
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 return responseData.HandleResult();
             }
         }
@@ -744,13 +744,13 @@ namespace ObleLin.ServiceLogic
         {
             //服务器已经当前操作的时区转换为GMT
             meetingUrl = string.Empty;
-            using (var app = new BaseService<ResultWithData<ContentModel>>("appapi/getEmailInfo"))
+            using (var service = new BaseService<ResultWithData<ContentModel>>("appapi/getEmailInfo"))
             {
                 var theQueryRequestData = new SendSMSModel(App.UserName, App.Password);
                 theQueryRequestData.Language = language;
                 theQueryRequestData.MeetingNumber = meetingNum;
 
-                var responseData = app.GetData(theQueryRequestData);
+                var responseData = service.GetData(theQueryRequestData);
                 if (responseData.HandleResult())
                 {
                     meetingUrl = responseData.Data.JoinUrl;
@@ -767,12 +767,12 @@ namespace ObleLin.ServiceLogic
         /// <param name="meetingNumber"></param>
         public GetAccountAblityResult GetAccountAblityResult(string meetingNumber)
         {
-            using (var app = new BaseService<ResultWithData<GetAccountAblityResult>>("appapi/getAccountAbility"))
+            using (var service = new BaseService<ResultWithData<GetAccountAblityResult>>("appapi/getAccountAbility"))
             {
                 var theQueryRequestData = new QueryConfModel(App.UserName, App.Password);
                 theQueryRequestData.MeetingNumber = meetingNumber;
 
-                var responseData = app.NewPostData(theQueryRequestData);
+                var responseData = service.NewPostData(theQueryRequestData);
                 if (responseData.HandleResult())
                 {
                     return responseData.Data;
