@@ -21,7 +21,7 @@ namespace ObleLin.ServiceLogic
             
         }
         /// <summary>
-        /// System store history succes confeflance IDs.
+        /// The last conference ID saved when a meeting was started or joined.
         /// </summary>
         /// <returns></returns>
         public string GetLastSuccessStoredConferenceID()
@@ -36,7 +36,7 @@ namespace ObleLin.ServiceLogic
         }
 
         /// <summary>
-        /// 返回一个key、vlue的集合，其中key的值是返回标准时区的ID，vlue的值是返回标准时区的相关信息。
+        /// 返回一个key、value的集合，其中key的值是返回标准时区的ID，value的值是返回标准时区的相关信息。
         /// </summary>
         public Dictionary<string, string> GetSystemTimeZones()
         {
